@@ -12,7 +12,7 @@ namespace MVC3Razor.Controllers
 {
     public class DatosUserDBController : Controller
     {
-        DataDBModeloDataContext usuariosDB = new DataDBModeloDataContext();
+        DataClassesDataContext usuariosDB = new DataClassesDataContext();
 
         
         //Metodo que mostrara la lista de usuarios.

@@ -1,0 +1,7 @@
+CREATE TABLE UsersDB (
+    idUser INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserName NVARCHAR(50),
+    FirstName NVARCHAR(50),
+    LastName NVARCHAR(50),
+    City NVARCHAR(50)
+);

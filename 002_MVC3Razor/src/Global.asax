@@ -1,0 +1,1 @@
+<%@ Application Inherits="MVC3Razor.MvcApplication" Language="C#" %>
