@@ -72,6 +72,9 @@ public class DatosUserDBControllerTests
     {
         Assert.Equal("UsuariosListDB", new DatosUserDBController().DeleteUser("1").RouteValues["action"]);
         Assert.Equal("PedroG", Users().Single().UserName);
+        var unknown = new DatosUserDBController();
+        unknown.DeleteUser("99");
+        Assert.Equal("El usuario no se pudo borrar", unknown.TempData["error"]);
     }
 }
 

@@ -129,7 +129,7 @@ namespace MVC3Razor.Controllers
                 }
                 catch (Exception e)
                 {
-                    ViewBag.error = "El usuario no se pudo borrar";
+                    TempData["error"] = "El usuario no se pudo borrar";
                 }
                 return RedirectToAction("UsuariosListDB");
             }
