@@ -113,7 +113,7 @@ namespace MVC3Razor.Controllers
             //---------------------------------------------------------------------
             public ViewResult DeleteUser(int id)
             {
-                return View((from f in usuariosDB.UsersDB where f.idUser == Convert.ToInt32(id) select f).Single());
+                return View((from f in usuariosDB.UsersDB where f.idUser == id select f).Single());
             }
 
             //---------------------------------------------------------------------
