@@ -26,19 +26,19 @@ namespace MVC3Razor.Models
 
 
             //metodos
-            public void Create(UserModel userToUpdate)
+            public void Create(UserModel userToCreate)
             {
                 // Recorremos la lista de objetos de usuario
                 foreach (UserModel userUsr in listaUsuario)
                 {
-                    if (userUsr.UserName == userToUpdate.UserName)
+                    if (userUsr.UserName == userToCreate.UserName)
                     {
                         // Si existe el usuario que queremos agregar, producimos una excepción
                         throw new InvalidOperationException(string.Format("El nombre de usuario {0} ya existe.", userUsr.UserName));
                     }
                 }
 
-                listaUsuario.Add(userToUpdate);
+                listaUsuario.Add(userToCreate);
             }
 
 
